@@ -882,6 +882,11 @@ namespace CustomTheme
                 temp = PropertyGridDictionary;
                 var entry = ctrl as PropertyGrid;
 
+                // Mono's PropertyGrid lacks some of these colours, and a missing member fails a
+                // whole method when it is compiled: they sit in a local function, skipped there.
+                try { applyPropertyGrid(); } catch (MissingMethodException) { }
+                void applyPropertyGrid()
+                {
                 if (temp != null)
                 {
                     foreach (var item in temp)
@@ -949,6 +954,7 @@ namespace CustomTheme
                             }
                         }
                     }
+                }
                 }
             }
             else if (ctrl is RadioButton)

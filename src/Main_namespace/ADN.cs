@@ -56,7 +56,7 @@ namespace Main_namespace
             if (bDefault || Properties.Settings.Default.User_path == "")
             {
                 Properties.Settings.Default.Reset();
-                Properties.Settings.Default.User_path = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + Globals.DATA_FOLDER + "\\";
+                Properties.Settings.Default.User_path = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\" + Globals.DATA_FOLDER + "\\";
                 Properties.Settings.Default.Theme_file = Globals.CUSTOM_THEME;
                 // The defaults are saved at once, so the next start finds a non-empty path and
                 // reloads it.

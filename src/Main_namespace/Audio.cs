@@ -371,7 +371,7 @@ namespace Main_namespace
                     if (Globals.extraFile.Angle != "") Properties.Settings.Default.Angle = Convert.ToInt32(Globals.extraFile.Angle);
                     if (Globals.extraFile.MaximumFrequency != "") Properties.Settings.Default.MaximumFrequency = Convert.ToInt32(Globals.extraFile.MaximumFrequency);
                     if (Globals.extraFile.MinimumFrequency != "") Properties.Settings.Default.MinimumFrequency = Convert.ToInt32(Globals.extraFile.MinimumFrequency);
-                    if (Globals.extraFile.MinimumLevel != "") Properties.Settings.Default.MinimumLevel = Convert.ToInt32(Globals.extraFile.MinimumLevel);
+                    if (Globals.extraFile.MaximumLevel != "") Properties.Settings.Default.MaximumLevel = Convert.ToInt32(Globals.extraFile.MaximumLevel);
                     if (Globals.extraFile.MinimumLevel != "") Properties.Settings.Default.MinimumLevel = Convert.ToInt32(Globals.extraFile.MinimumLevel);
                     if (Globals.extraFile.FFTSize != "") Properties.Settings.Default.FFTsize = Globals.extraFile.FFTSize;
                     if (Globals.extraFile.UseAverage != "") Properties.Settings.Default.UseAverage = Convert.ToBoolean(Globals.extraFile.UseAverage);

@@ -6,6 +6,7 @@ using System.Globalization;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Text;
+using Main_namespace.Properties;
 
 namespace Main_namespace
 {
@@ -158,10 +159,11 @@ namespace Main_namespace
                         continue;
                     }
                     // An empty line stops all reading. In the comment section a blank line still
-                    // carries "\r\n", so it does not stop reading there.
+                    // carries "\r\n", so it does not stop reading there. A key with an empty
+                    // value, such as "Operator=", is read as empty and reading goes on.
                     if (string.IsNullOrEmpty(value))
                     {
-                        break;
+                        if (ssplit.Length == 1) break;
                     }
                     else
                     {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using CustomTheme;
 using PortableSettings;
+using Main_namespace.Properties;
 
 namespace Main_namespace
 {

@@ -223,13 +223,13 @@ namespace Main_namespace
                 for (int j = 0; j < srcImage.Width; j++)
                 {
                     // Pixel address = Scan0 + row × Stride + column × 4.
-                    Marshal.Copy((IntPtr)((int)srcBmpData.Scan0 + j * 4 + i * srcBmpData.Stride), tmp, 0, 4);
+                    Marshal.Copy((IntPtr)((long)srcBmpData.Scan0 + j * 4 + i * srcBmpData.Stride), tmp, 0, 4);
 
                     tmp[0] = (Byte)(255 - tmp[0]);
                     tmp[1] = (Byte)(255 - tmp[1]);
                     tmp[2] = (Byte)(255 - tmp[2]);
 
-                    Marshal.Copy(tmp, 0, (IntPtr)((int)srcBmpData.Scan0 + (j * 4 + i * srcBmpData.Stride)), 4);
+                    Marshal.Copy(tmp, 0, (IntPtr)((long)srcBmpData.Scan0 + (j * 4 + i * srcBmpData.Stride)), 4);
                 }
             }
             // The edits reach the bitmap only once it is unlocked.

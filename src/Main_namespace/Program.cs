@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Configuration;
 using PortableSettings;
+using Main_namespace.Properties;
 
 
 namespace Main_namespace

@@ -1,4 +1,6 @@
+using System;
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 using Main_namespace.Properties;
 
 using System.Windows.Forms;
@@ -70,7 +72,9 @@ namespace Main_namespace
         public static void fixTheme()
         {
             _fMain.pgTools.BackColor = _fMain.pgTools.ViewBackColor = _fMain.pgTools.HelpBackColor = _fMain.txtName.BackColor;
-            _fMain.pgTools.HelpForeColor = _fMain.pgTools.ViewForeColor = _fMain.pgTools.CategorySplitterColor = _fMain.txtName.ForeColor;
+            _fMain.pgTools.HelpForeColor = _fMain.pgTools.ViewForeColor = _fMain.txtName.ForeColor;
+            // Mono's PropertyGrid has no CategorySplitterColor: only that colour is skipped there.
+            try { setCategorySplitterColor(_fMain.txtName.ForeColor); } catch (MissingMethodException) { }
             _fMain.lbScope.ForeColor = _fMain.lbFFT.ForeColor = _fMain.pgTools.CategoryForeColor = _fMain.lblAge.ForeColor;
 
             _fMain.picScope.BackColor = _fMain.picFFT.BackColor = _fMain.picFFT3D.BackColor = Settings.Default.PlotBackColor;
@@ -78,6 +82,12 @@ namespace Main_namespace
             _fMain.rbOverload2.ForeColor = _fMain.butTools.ForeColor;
 
             _fMain.splitContainer1.BorderStyle = BorderStyle.None;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void setCategorySplitterColor(Color color)
+        {
+            _fMain.pgTools.CategorySplitterColor = color;
         }
     }
 }

@@ -1,0 +1,241 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CSCore.Codecs;
+using CustomTheme;
+using Main_namespace;
+using Main_namespace.Properties;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// One test a job of the program, through the shared frmMain.
+    /// </summary>
+    public class JobTests
+    {
+        [Fact]
+        public void Start_ShowsCaptionsThemeAndPatients()
+        {
+            App.Run(() =>
+            {
+                frmMain f = App.Main;
+                Assert.Equal("View", f.butView.Text);
+                Assert.Equal("Quit", f.butQuit.Text);
+                Assert.Equal("version 1.0 build 0.0", f.LabelVersion.Text);
+                Assert.Equal(Theme.Dark, frmMain.themeManager.ThemeStyle);
+                Assert.Equal(Color.FromArgb(30, 30, 30), f.BackColor);
+                TreeNode patient = f.tvPatients.Nodes.Cast<TreeNode>().Single(n => n.Text == "Start Patient");
+                Assert.Equal("first.wav", patient.Nodes[0].Text);
+                Assert.Equal(2, patient.Nodes[0].ImageIndex);
+                f.butPreferences.PerformClick();
+                Assert.Same(f.tabPreferences, f.tabControl1.SelectedTab);
+                Assert.Same(Settings.Default, f.pgPreferences.SelectedObject);
+            });
+        }
+
+        [Fact]
+        public void Patient_SavedChosenAndRefusedWithoutName()
+        {
+            App.Run(() =>
+            {
+                frmMain f = App.Main;
+                string file = App.PatientWithRecording("Martin");
+                string folder = Path.GetDirectoryName(file);
+                Assert.True(File.Exists(Path.Combine(folder, "patient.ini")));
+                Patients.Update_Patient_Tree();
+                TreeNode node = f.tvPatients.Nodes.Cast<TreeNode>().Single(n => n.Text == "Martin Test");
+                Assert.Equal("tone.wav", node.Nodes[0].Text);
+
+                Patients.New_Patient();
+                f.tvPatients.SelectedNode = null;
+                f.tvPatients.SelectedNode = node;
+                Assert.Equal("Martin", Patients.Selected.sPatientName);
+                Assert.Equal(new DateTime(1980, 5, 17), Patients.Selected.tPatientBirth);
+                Assert.Equal("Martin", f.lbViewName.Text);
+                Assert.Equal("1980-05-17", f.lbViewBirthday.Text);
+
+                int folders = Directory.GetDirectories(App.DataFolder).Length;
+                Patients.New_Patient();
+                Assert.Contains("needs a name", Assert.Single(App.AnswerDialogs(() => Patients.Save_Patient())));
+                Assert.Equal(folders, Directory.GetDirectories(App.DataFolder).Length);
+            });
+        }
+
+        [Fact]
+        public void Recording_PlaysDrawsAndMeasures()
+        {
+            App.Run(() =>
+            {
+                frmMain f = App.Main;
+                string file = App.PatientWithRecording("Play", 3000, 1.5);
+                Files.Open_File(file);
+                Assert.True(f.btStart.Visible);
+                Assert.Equal("00:00/00:01", f.lbPosition.Text);
+
+                Audio.Capture(Audio.TOGGLE);   // returns at the end of the recording
+
+                Assert.Equal("START", f.btStart.Text);
+                Assert.EndsWith("/00:01", f.lbPosition.Text);
+                Assert.True(f.chartEnvelope.Series[0].Points.Count > 1);
+                // The tone draws a bright line at its height: 3000 Hz of 100 Hz up to half the
+                // 22050 Hz sample rate.
+                Bitmap image = (Bitmap)f.picViewFFT.Image;
+                int toneRow = image.Height - (int)(image.Height * (3000 - 100) / (11025.0 - 100));
+                Func<int, float> rowBrightness = y => Enumerable.Range(0, 100).Sum(x => image.GetPixel(x, y).GetBrightness());
+                Assert.True(Enumerable.Range(toneRow - 3, 7).Max(rowBrightness) > 10 * rowBrightness(image.Height / 4) + 1);
+
+                Audio.Measure(new MouseEventArgs(MouseButtons.Left, 1, 100, toneRow * f.picViewFFT.Height / image.Height, 0));
+                Assert.StartsWith("[1] ", Audio.stMeasures);
+            });
+        }
+
+        [Fact]
+        public void Notes_SavedBesideTheRecordingAndShown()
+        {
+            App.Run(() =>
+            {
+                frmMain f = App.Main;
+                string file = App.PatientWithRecording("Notes", 1000, 0.3);
+                Files.Open_File(file);
+                f.txtExamComment.Text = "first line\r\nsecond line";
+                Assert.Contains("has been updated", Assert.Single(App.AnswerDialogs(() => Audio.Save_File())));
+
+                Globals.Extra_Info_st extra = Files.GetFile_Extra(file);
+                Assert.Equal("first line\r\nsecond line", extra.sComment);
+                Assert.Equal(Settings.Default.Probe, extra.Probe);
+
+                Assert.Empty(App.AnswerDialogs(() => Files.FileInfos(file)));
+                Assert.Equal("tone.wav", f.lbFilename.Text);
+                string duration = Globals.openedFile.lDuration.ToString();
+                Assert.EndsWith("(" + duration + " s)", f.lbFileDuration.Text);
+                Assert.StartsWith(Globals.openedFile.dDate.ToString("yyyy-MM-dd HH:mm"), f.lbFileDate.Text);
+                Assert.Equal("first line\r\nsecond line\r\n", f.txtFileComment.Text);
+
+                // A .data without a duration shows the warning.
+                File.WriteAllText(Path.ChangeExtension(file, ".data"), "[GENERAL]\nDuration=\n");
+                Assert.Contains("could not be read", Assert.Single(App.AnswerDialogs(() => Files.FileInfos(file))));
+            });
+        }
+
+        [Fact]
+        public void LiveInput_CapturedAndRecorded()
+        {
+            App.Run(() =>
+            {
+                frmMain f = App.Main;
+                string tone = App.PatientWithRecording("Live", 2000, 1.0);
+                Environment.SetEnvironmentVariable("CSCORE_STUB_CAPTURE", tone);
+                // What Audio.Select_Source does past Mono's missing power status.
+                Patients.Selected.intMode = 1;
+                Globals.openedFile.sFile = Patients.Selected.sPatientPath + "\\live.tmp";
+                Audio.configAcquisition(1);
+
+                int ticks = 0;
+                using (Timer timer = new Timer { Interval = 100 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        ticks++;
+                        if (ticks == 3) f.btRecord.PerformClick();   // REC
+                        if (ticks == 15) f.btRecord.PerformClick();  // REC OFF: pauses the capture
+                    };
+                    timer.Start();
+                    f.btStart.PerformClick();
+                }
+                Audio.Capture(Audio.STOP);
+                Environment.SetEnvironmentVariable("CSCORE_STUB_CAPTURE", null);
+
+                Assert.Equal("RECORD", f.btRecord.Text);
+                Assert.True(f.chartEnvelope.Series[0].Points.Count > 1);
+                string copy = Path.Combine(Patients.Selected.sPatientPath, "live.wav");
+                File.Copy(Path.Combine(Patients.Selected.sPatientPath, "live.tmp"), copy);
+                using (var recorded = CodecFactory.Instance.GetCodec(copy))
+                {
+                    Assert.True(recorded.Length > 22050);
+                }
+            });
+        }
+
+        [Fact]
+        public void Report_RendersOnePage()
+        {
+            App.Run(() =>
+            {
+                frmMain f = App.Main;
+                string file = App.PatientWithRecording("Report", 1000, 0.3);
+                Files.Open_File(file);
+                // Mono's print controllers want an installed printer: the page is drawn on a bitmap.
+                using (Bitmap page = new Bitmap(850, 1100))
+                using (Graphics g = Graphics.FromImage(page))
+                {
+                    g.Clear(Color.White);
+                    PrintPageEventArgs e = new PrintPageEventArgs(g, new Rectangle(90, 60, 670, 980), new Rectangle(0, 0, 850, 1100), null);
+                    Printing.Print_Pages(e);
+                    Assert.False(e.HasMorePages);
+                    Assert.NotEqual(Color.White.ToArgb(), page.GetPixel(100, 400).ToArgb());
+                }
+                Assert.EndsWith("Report Test_Report", f.printDocument1.DocumentName);
+            });
+        }
+
+        [Fact]
+        public void Preferences_SavedAndReloaded()
+        {
+            App.Run(() =>
+            {
+                frmMain f = App.Main;
+                Settings.Default.Operator = "Dr Saved";
+                Assert.Single(App.AnswerDialogs(() => Preferences.savePrefs()));
+                Settings.Default.Operator = "Dr Unsaved";
+                f.butPreferences.PerformClick();
+                f.btPrefReload.PerformClick();
+                Assert.Equal("Dr Saved", Settings.Default.Operator);
+                f.butView.PerformClick();
+                Assert.Equal("Dr Saved", f.lbOperator.Text);
+            });
+        }
+
+        [Fact]
+        public void CustomTheme_ReadFromXml()
+        {
+            App.Run(() =>
+            {
+                frmMain f = App.Main;
+                Settings.Default.Theme_style = "Custom";
+                Settings.Default.Theme_file = Globals.CUSTOM_THEME;
+                App.AnswerDialogs(() => Preferences.savePrefs());
+                Assert.Equal(Theme.Custom, frmMain.themeManager.ThemeStyle);
+                Assert.Equal(ColorTranslator.FromHtml("#202830"), f.BackColor);
+                Assert.Equal(ColorTranslator.FromHtml("#2F3F4F"), f.btOpen.BackColor);
+
+                Settings.Default.Theme_style = "Dark";
+                App.AnswerDialogs(() => Preferences.savePrefs());
+                Assert.Equal(Color.FromArgb(30, 30, 30), f.BackColor);
+            });
+        }
+
+        [Fact]
+        public void French_Captions()
+        {
+            App.Run(() =>
+            {
+                frmMain f = App.Main;
+                try
+                {
+                    Languages.InitLanguage("fr-FR");
+                    Assert.Equal("Quitter", f.butQuit.Text);
+                    Assert.Equal("Annuler", f.btQuitCancel.Text);
+                }
+                finally
+                {
+                    Languages.InitLanguage("en-US");
+                }
+                Assert.Equal("Quit", f.butQuit.Text);
+            });
+        }
+    }
+}
