@@ -94,6 +94,27 @@ namespace Tests
         }
 
         [Fact]
+        public void Angle_SetsTheSpeedScale()
+        {
+            App.Run(() =>
+            {
+                frmMain f = App.Main;
+                try
+                {
+                    f.txtAngle.Text = "70";
+                    Assert.Equal(70, Settings.Default.Angle);
+                    double expected = Settings.Default.MaximumFrequency * Settings.Default.Velocity / (2e6 * int.Parse(Settings.Default.Probe.Split(' ')[0]) * Math.Cos(Math.PI * 70 / 180)) * 100;
+                    Assert.Equal(expected, f.chartFFTscale.ChartAreas[0].AxisY2.Maximum, 6);
+                    Assert.EndsWith("cm/s", f.chartFFTscale.ChartAreas[0].AxisY2.Title);
+                }
+                finally
+                {
+                    f.txtAngle.Text = "60";
+                }
+            });
+        }
+
+        [Fact]
         public void Notes_SavedBesideTheRecordingAndShown()
         {
             App.Run(() =>
@@ -114,6 +135,14 @@ namespace Tests
                 Assert.EndsWith("(" + duration + " s)", f.lbFileDuration.Text);
                 Assert.StartsWith(Globals.openedFile.dDate.ToString("yyyy-MM-dd HH:mm"), f.lbFileDate.Text);
                 Assert.Equal("first line\r\nsecond line\r\n", f.txtFileComment.Text);
+
+                // Opening applies the recording's own levels.
+                File.WriteAllText(Path.ChangeExtension(file, ".data"), "[PARAMS]\nMaximumLevel=-10\nMinimumLevel=-80\n");
+                Files.Open_File(file);
+                Assert.Equal(-10, Settings.Default.MaximumLevel);
+                Assert.Equal(-80, Settings.Default.MinimumLevel);
+                Settings.Default.MaximumLevel = 0;
+                Settings.Default.MinimumLevel = -90;
 
                 // A .data without a duration shows the warning.
                 File.WriteAllText(Path.ChangeExtension(file, ".data"), "[GENERAL]\nDuration=\n");

@@ -90,9 +90,11 @@ namespace Tests
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "rec.data"),
-                "Probe=ignored\n[GENERAL]\nName=Doe John\r\nOperator=Dr X\nUnknown=1\n[OTHER]\nEpoch=5\n[PARAMS]\nProbe=4 MHz\nAngle=45\n[COMMENT]\nline one\r\nline two");
+                "Probe=ignored\n[GENERAL]\nName=Doe John\r\nDate=\nOperator=Dr X\nUnknown=1\n[OTHER]\nEpoch=5\n[PARAMS]\nProbe=4 MHz\nAngle=45\n[COMMENT]\nline one\r\nline two");
             Globals.Extra_Info_st extra = Files.GetFile_Extra(Path.Combine(dir, "rec.wav"));
             Assert.Equal("Doe John", extra.Name);
+            // A key with an empty value does not end the reading.
+            Assert.Equal("", extra.Date);
             Assert.Equal("Dr X", extra.Operator);
             // An unknown section's lines are read as the section before it.
             Assert.Equal("5", extra.Epoch);
@@ -122,7 +124,7 @@ namespace Tests
                     Assert.True(ADN.Read_Params(true));
                     Assert.Equal(60, Settings.Default.Angle);
                     Assert.Equal("8 MHz", Settings.Default.Probe);
-                    Assert.EndsWith("Vascular Doppler", Settings.Default.User_path);
+                    Assert.Equal(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "TelreNor", "Vascular Doppler"), Settings.Default.User_path);
                     Assert.Equal(Globals.CUSTOM_THEME, Settings.Default.Theme_file);
                 }
                 finally
