@@ -124,7 +124,7 @@ namespace Tests
                     Assert.True(ADN.Read_Params(true));
                     Assert.Equal(60, Settings.Default.Angle);
                     Assert.Equal("8 MHz", Settings.Default.Probe);
-                    Assert.Equal(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "TelreNor", "Vascular Doppler"), Settings.Default.User_path);
+                    Assert.Equal(Path.GetDirectoryName(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Globals.DATA_FOLDER) + "\\"), Settings.Default.User_path);
                     Assert.Equal(Globals.CUSTOM_THEME, Settings.Default.Theme_file);
                 }
                 finally
