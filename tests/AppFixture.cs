@@ -117,15 +117,21 @@ namespace Tests
         }
 
         /// <summary>
-        /// Writes a 16-bit mono WAV of a sine through the program's WAV writer.
+        /// Writes a 16-bit mono WAV of a sine through the program's WAV writer. With bpm, a Doppler
+        /// like pulse: at each beat the frequency and loudness rise sharply and decay until the
+        /// next, with a late wave in the loudness.
         /// </summary>
-        public static void WriteTone(string file, double frequency, double seconds, double amplitude = 0.5, int rate = 22050)
+        public static void WriteTone(string file, double frequency, double seconds, double amplitude = 0.5, int rate = 22050, double bpm = 0)
         {
             int count = (int)(rate * seconds);
             byte[] data = new byte[count * 2];
+            double phase = 0;
             for (int i = 0; i < count; i++)
             {
-                short v = (short)(amplitude * short.MaxValue * Math.Sin(2 * Math.PI * frequency * i / rate));
+                double t = bpm > 0 ? i / (double)rate % (60 / bpm) : 0;
+                double wave = 1 + 0.4 * Math.Exp(-Math.Pow((t - 0.76) / 0.06, 2));
+                phase += 2 * Math.PI * frequency * (bpm > 0 ? 0.2 + 0.8 * Math.Exp(-t / 0.1) : 1) / rate;
+                short v = (short)(amplitude * (bpm > 0 ? Math.Exp(-t / 0.3) * wave : 1) * short.MaxValue * Math.Sin(phase));
                 data[2 * i] = (byte)v;
                 data[2 * i + 1] = (byte)(v >> 8);
             }

@@ -81,15 +81,26 @@ namespace Tests
                 Assert.Equal("START", f.btStart.Text);
                 Assert.EndsWith("/00:01", f.lbPosition.Text);
                 Assert.True(f.chartEnvelope.Series[0].Points.Count > 1);
-                // The tone draws a bright line at its height: 3000 Hz of 100 Hz up to half the
-                // 22050 Hz sample rate.
+                // The tone draws a bright line at its height on the speed axis' scale: 3000 Hz of
+                // MinimumFrequency up to MaximumFrequency.
                 Bitmap image = (Bitmap)f.picViewFFT.Image;
-                int toneRow = image.Height - (int)(image.Height * (3000 - 100) / (11025.0 - 100));
+                int toneRow = image.Height - (int)(image.Height * (3000.0 - Settings.Default.MinimumFrequency) / (Settings.Default.MaximumFrequency - Settings.Default.MinimumFrequency));
                 Func<int, float> rowBrightness = y => Enumerable.Range(0, 100).Sum(x => image.GetPixel(x, y).GetBrightness());
                 Assert.True(Enumerable.Range(toneRow - 3, 7).Max(rowBrightness) > 10 * rowBrightness(image.Height / 4) + 1);
 
                 Audio.Measure(new MouseEventArgs(MouseButtons.Left, 1, 100, toneRow * f.picViewFFT.Height / image.Height, 0));
                 Assert.StartsWith("[1] ", Audio.stMeasures);
+
+                // A pulse of 72 beats a minute reads about 72 BPM.
+                App.WriteTone(file, 1500, 6, 0.5, 44100, 72);
+                Files.Open_File(file);
+                Audio.Capture(Audio.TOGGLE);
+                string shown = f.chartEnvelope.Annotations["TEXT"].Text;
+                double bpm = double.Parse(shown.Substring(0, shown.IndexOf(" BPM")).Split(' ').Last());
+                Assert.InRange(bpm, 68, 76);
+                // The stopped picture spans its whole width.
+                image = (Bitmap)f.picViewFFT.Image;
+                Assert.True(Enumerable.Range(0, image.Height).Sum(y => image.GetPixel(image.Width - 10, y).GetBrightness()) > 0);
             });
         }
 
@@ -158,10 +169,13 @@ namespace Tests
                 frmMain f = App.Main;
                 string tone = App.PatientWithRecording("Live", 2000, 1.0);
                 Environment.SetEnvironmentVariable("CSCORE_STUB_CAPTURE", tone);
-                // What Audio.Select_Source does past Mono's missing power status.
-                Patients.Selected.intMode = 1;
-                Globals.openedFile.sFile = Patients.Selected.sPatientPath + "\\live.tmp";
-                Audio.configAcquisition(1);
+                // Debug bit 0x8000 allows live input on mains power.
+                Settings.Default.Debug_Level = 0x8000;
+                ADN.Write_Params();
+                f.btSource.PerformClick();
+                Settings.Default.Debug_Level = 0;
+                ADN.Write_Params();
+                Assert.True(f.btStart.Visible);
 
                 int ticks = 0;
                 using (Timer timer = new Timer { Interval = 100 })
@@ -197,12 +211,15 @@ namespace Tests
                 frmMain f = App.Main;
                 string file = App.PatientWithRecording("Report", 1000, 0.3);
                 Files.Open_File(file);
-                // Mono's print controllers want an installed printer: the page is drawn on a bitmap.
-                using (Bitmap page = new Bitmap(850, 1100))
+                // Mono's print controllers want an installed printer: the page the program prints
+                // is drawn on a bitmap.
+                PageSettings settings = f.printDocument1.DefaultPageSettings;
+                Assert.True(settings.Bounds.Width > settings.Bounds.Height);
+                using (Bitmap page = new Bitmap(settings.Bounds.Width, settings.Bounds.Height))
                 using (Graphics g = Graphics.FromImage(page))
                 {
                     g.Clear(Color.White);
-                    PrintPageEventArgs e = new PrintPageEventArgs(g, new Rectangle(90, 60, 670, 980), new Rectangle(0, 0, 850, 1100), null);
+                    PrintPageEventArgs e = new PrintPageEventArgs(g, settings.Bounds, settings.Bounds, settings);
                     Printing.Print_Pages(e);
                     Assert.False(e.HasMorePages);
                     Assert.NotEqual(Color.White.ToArgb(), page.GetPixel(100, 400).ToArgb());

@@ -81,6 +81,14 @@ namespace Tests
                 print.CreateVoicePrint3D(g, rect, 2, Color.Black, 1);
                 Assert.Equal(0, print.Envelope);
                 Assert.Equal(0, print.PeakFrequency);
+
+                // At 8000 Hz the picture keeps the 100 to 12000 Hz scale of the speed axis.
+                provider = new SpectrumProvider(1, 8000, FftSize.Fft4096);
+                print.SpectrumProvider = provider;
+                print.SampleRate = 8000;
+                AddTone(provider, 1500, 0.5, 4096, 8000);
+                print.CreateVoicePrint3D(g, rect, 3, Color.Black, 1);
+                Assert.InRange(print.Envelope, (1500 - 100) / 11900.0 - 0.02, (1500 - 100) / 11900.0 + 0.02);
             }
         }
 

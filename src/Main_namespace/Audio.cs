@@ -296,10 +296,9 @@ namespace Main_namespace
         {
             Capture(STOP);
             if (Patients.Selected.sPatientName == null) return;
-            // The value is true when running on battery. Live acquisition is refused on mains
-            // power unless debug bit 0x8000 is set.
-            bool bPower = SystemInformation.PowerStatus.PowerLineStatus == System.Windows.Forms.PowerLineStatus.Offline;
-            if (!bPower && (Properties.Settings.Default.Debug_Level & 0x8000) == 0)
+            // Live acquisition is refused on mains power unless debug bit 0x8000 is set; the power
+            // status is read only when the bit is clear.
+            if ((Properties.Settings.Default.Debug_Level & 0x8000) == 0 && SystemInformation.PowerStatus.PowerLineStatus != System.Windows.Forms.PowerLineStatus.Offline)
             {
                 CustomMessage.CustomMessageBox.Show(_fMain, Globals.LgRM.GetString("FrmWarning_02"), Globals.LgRM.GetString("FrmWarning_01"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
@@ -774,9 +773,8 @@ namespace Main_namespace
                 // Initial Peak detection
             if (_newBPM == 0)
             {
-                // A peak is a rising sample whose previous value is above half the tracked span
-                // (max minus min), not above the span's midpoint.
-                if (_Print3DSpectrum.Detection > _detectionPrev && _detectionPrev > (_detectionMax - _detectionMin) / 2.0)
+                // A peak is a rising sample whose previous value is above the tracked span's midpoint.
+                if (_Print3DSpectrum.Detection > _detectionPrev && _detectionPrev > _detectionMin + (_detectionMax - _detectionMin) / 2.0)
                 {
                     _newPeak = DateTime.Now;
                     _newBPM = 1;
@@ -1020,7 +1018,7 @@ namespace Main_namespace
                 g.InterpolationMode = InterpolationMode.Bicubic;
                 g.CompositingQuality = CompositingQuality.Default;
                 g.SmoothingMode = SmoothingMode.None;
-                g.DrawImage(_bitmap3D, new Rectangle(System.Drawing.Point.Empty, objBitmap.Size), new Rectangle(System.Drawing.Point.Empty, _bitmap3D.Size), GraphicsUnit.Pixel);
+                g.DrawImage(_bitmap3D, new Rectangle(System.Drawing.Point.Empty, objBitmap.Size));
                 _fMain.picViewFFT.Image = objBitmap;
             }
         }

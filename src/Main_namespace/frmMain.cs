@@ -29,6 +29,7 @@ namespace Main_namespace
             Text = Globals.AssemblyData.Title;
             Icon = Resources.program_icon;
             picPrintLogo.Image = Resources.print_banner;
+            printDocument1.DefaultPageSettings.Landscape = true;
 
             Languages.InitLanguage(Settings.Default.Language);
             Audio.Init();

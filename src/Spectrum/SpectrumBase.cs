@@ -34,13 +34,9 @@ namespace Spectrum
             }
         }
 
-        protected virtual int UsedMaximumFrequency
-        {
-            get { return MaximumFrequency; }
-        }
-
         // Fills levels with one value from 0 to 1 for each point, point 0 at MinimumFrequency and
-        // the last at the maximum; false when the provider has no new data for this display.
+        // the last at MaximumFrequency; points above half the sample rate have no bin and get 0.
+        // False when the provider has no new data for this display.
         protected bool GetLevels(double[] levels)
         {
             if (!SpectrumProvider.GetFftData(_fftBuffer, this))
@@ -53,7 +49,7 @@ namespace Spectrum
             {
                 // The point spans the bins from its lower edge to the next point's lower edge.
                 int next = Band((i + 0.5) * step);
-                int high = Math.Max(low, next - 1);
+                int high = Math.Min(Math.Max(low, next - 1), (int)_fftSize / 2 - 1);
                 double value = 0;
                 for (int bin = low; bin <= high; bin++)
                 {
@@ -62,7 +58,7 @@ namespace Spectrum
                     else
                         value = Math.Max(value, _fftBuffer[bin]);
                 }
-                if (UseAverage)
+                if (UseAverage && high >= low)
                     value /= high - low + 1;
                 levels[i] = Scale(value);
                 low = next;
@@ -74,7 +70,7 @@ namespace Spectrum
         private int Band(double fraction)
         {
             double min = MinimumFrequency;
-            double max = UsedMaximumFrequency;
+            double max = MaximumFrequency;
             double frequency;
             if (IsLogScale)
             {
@@ -83,7 +79,7 @@ namespace Spectrum
             }
             else
                 frequency = min + (max - min) * fraction;
-            return Math.Max(0, Math.Min((int)_fftSize / 2 - 1, SpectrumProvider.GetFftBandIndex((float)frequency)));
+            return Math.Max(0, SpectrumProvider.GetFftBandIndex((float)frequency));
         }
 
         private double Scale(double magnitude)

@@ -25,11 +25,6 @@ namespace Spectrum
         // Mean level of the last column, from 0 to 1.
         public double Detection { get; set; }
 
-        protected override int UsedMaximumFrequency
-        {
-            get { return SampleRate > 0 ? Math.Min(MaximumFrequency, SampleRate / 2) : MaximumFrequency; }
-        }
-
         // False when the provider has no new data since the last call.
         public bool CreateVoicePrint3D(Graphics g, RectangleF clipRect, int xPos, Color background, int lineThickness)
         {
