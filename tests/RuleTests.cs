@@ -49,7 +49,6 @@ namespace Tests
             {
                 FFTSize = FftSize.Fft4096,
                 SpectrumProvider = provider,
-                SampleRate = 44100,
                 MinimumFrequency = 100,
                 MaximumFrequency = 12000,
                 MinimumLevel = -90,
@@ -85,7 +84,6 @@ namespace Tests
                 // At 8000 Hz the picture keeps the 100 to 12000 Hz scale of the speed axis.
                 provider = new SpectrumProvider(1, 8000, FftSize.Fft4096);
                 print.SpectrumProvider = provider;
-                print.SampleRate = 8000;
                 AddTone(provider, 1500, 0.5, 4096, 8000);
                 print.CreateVoicePrint3D(g, rect, 3, Color.Black, 1);
                 Assert.InRange(print.Envelope, (1500 - 100) / 11900.0 - 0.02, (1500 - 100) / 11900.0 + 0.02);

@@ -15,6 +15,7 @@ namespace Spectrum
 
         public int FPointCount { get; set; } = 256;
         public double ScaleFactor { get; set; } = 1;
+        // Set by the program; the scale, MinimumFrequency to MaximumFrequency, does not depend on it.
         public int SampleRate { get; set; }
         // Level, from 0 to 1, that a point must reach to count in the envelope.
         public double Percentage { get; set; } = 0.5;
