@@ -88,6 +88,10 @@ namespace Main_namespace
             ADN.Write_Params();
         }
 
+        // Under Mono a main form closed from inside DoEvents (Quit while Audio.Acquire loops)
+        // leaves Application.Run waiting; Exit ends it.
+        private void frmMain_FormClosed(object sender, FormClosedEventArgs e) { Application.Exit(); }
+
         #region "Menu"
         private void butView_Click(object sender, EventArgs e) { tabControl1.SelectedTab = tabView; }
         private void butPatients_Click(object sender, EventArgs e) { tabControl1.SelectedTab = tabPatients; }
