@@ -91,6 +91,29 @@ namespace Tests
                 Audio.Measure(new MouseEventArgs(MouseButtons.Left, 1, 100, toneRow * f.picViewFFT.Height / image.Height, 0));
                 Assert.StartsWith("[1] ", Audio.stMeasures);
 
+                // The measured speed is labelled in the chosen unit: its cyan text is as wide as
+                // the speed followed by "m/s".
+                Settings.Default.Unit = "m/s";
+                try { Audio.Measure(new MouseEventArgs(MouseButtons.Left, 1, 100, f.picViewFFT.Height / 4, 0)); }
+                finally { Settings.Default.Unit = "cm/s"; }
+                Func<Bitmap, int, int> cyanWidth = (bitmap, top) =>
+                {
+                    int[] cyan = Enumerable.Range(0, bitmap.Width).Where(x => Enumerable.Range(top, 12).Any(y =>
+                    {
+                        Color c = bitmap.GetPixel(x, y);
+                        return c.R < 60 && c.G > 100 && Math.Abs(c.G - c.B) < 30;
+                    })).ToArray();
+                    return cyan.Last() - cyan.First();
+                };
+                using (Bitmap label = new Bitmap(200, 20))
+                using (Graphics g = Graphics.FromImage(label))
+                using (Font font = new Font("Courier New", 8))
+                {
+                    g.Clear(Color.Black);
+                    g.DrawString(Audio.stMeasures.Split(' ')[1] + "m/s", font, Brushes.Cyan, 0, 0);
+                    Assert.InRange(cyanWidth((Bitmap)f.picViewFFT.Image, f.picViewFFT.Image.Height / 4 + 8), cyanWidth(label, 0) - 1, cyanWidth(label, 0) + 1);
+                }
+
                 // A pulse of 72 beats a minute reads about 72 BPM.
                 App.WriteTone(file, 1500, 6, 0.5, 44100, 72);
                 Files.Open_File(file);
@@ -132,20 +155,36 @@ namespace Tests
             {
                 frmMain f = App.Main;
                 string file = App.PatientWithRecording("Notes", 1000, 0.3);
-                Files.Open_File(file);
-                f.txtExamComment.Text = "first line\r\nsecond line";
+                // The recording's date is its local write time, in any time zone.
+                string zone = Environment.GetEnvironmentVariable("TZ");
+                Environment.SetEnvironmentVariable("TZ", "Europe/Paris");
+                TimeZoneInfo.ClearCachedData();
+                try
+                {
+                    Files.Open_File(file);
+                    DateTime written = File.GetLastWriteTime(file);
+                    Assert.Equal(written.AddTicks(-written.Ticks % TimeSpan.TicksPerSecond), Globals.openedFile.dDate);
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("TZ", zone);
+                    TimeZoneInfo.ClearCachedData();
+                }
+                f.txtExamComment.Text = "first line\r\nspeed=12";
                 Assert.Contains("has been updated", Assert.Single(App.AnswerDialogs(() => Audio.Save_File())));
 
                 Globals.Extra_Info_st extra = Files.GetFile_Extra(file);
-                Assert.Equal("first line\r\nsecond line", extra.sComment);
+                Assert.Equal("first line\r\nspeed=12", extra.sComment);
                 Assert.Equal(Settings.Default.Probe, extra.Probe);
+                Assert.Equal(Globals.openedFile.lDuration.ToString(), extra.Duration);
+                Assert.Equal(Audio.imgWidth + "x" + Audio.imgHeight, extra.Width + "x" + extra.Height);
 
                 Assert.Empty(App.AnswerDialogs(() => Files.FileInfos(file)));
                 Assert.Equal("tone.wav", f.lbFilename.Text);
                 string duration = Globals.openedFile.lDuration.ToString();
                 Assert.EndsWith("(" + duration + " s)", f.lbFileDuration.Text);
                 Assert.StartsWith(Globals.openedFile.dDate.ToString("yyyy-MM-dd HH:mm"), f.lbFileDate.Text);
-                Assert.Equal("first line\r\nsecond line\r\n", f.txtFileComment.Text);
+                Assert.Equal("first line\r\nspeed=12\r\n", f.txtFileComment.Text);
 
                 // Opening applies the recording's own levels.
                 File.WriteAllText(Path.ChangeExtension(file, ".data"), "[PARAMS]\nMaximumLevel=-10\nMinimumLevel=-80\n");
@@ -257,6 +296,29 @@ namespace Tests
                 Assert.Equal(Theme.Custom, frmMain.themeManager.ThemeStyle);
                 Assert.Equal(ColorTranslator.FromHtml("#202830"), f.BackColor);
                 Assert.Equal(ColorTranslator.FromHtml("#2F3F4F"), f.btOpen.BackColor);
+
+                // A link label takes the LinkLabel section, and a panel's Tag of another type
+                // than text does not stop the theming.
+                string file = Path.Combine(App.DataFolder, "links.xml");
+                File.WriteAllText(file, "<Theme><LinkLabel><LinkColor>#FF00FF</LinkColor></LinkLabel><Button><BackColor>#405060</BackColor></Button></Theme>");
+                Panel tagged = new Panel { Tag = 1 };
+                f.tabAbout.Controls.Add(tagged);
+                try
+                {
+                    Settings.Default.Theme_file = file;
+                    App.AnswerDialogs(() => Preferences.savePrefs());
+                    Assert.Equal(ColorTranslator.FromHtml("#FF00FF"), f.LkADN.LinkColor);
+                    Assert.Equal(ColorTranslator.FromHtml("#405060"), f.btHelp.BackColor);
+                    // A file that is not well-formed changes nothing and stops nothing.
+                    File.WriteAllText(file, "<Theme><Button>");
+                    App.AnswerDialogs(() => Preferences.savePrefs());
+                    Assert.Equal(ColorTranslator.FromHtml("#405060"), f.btHelp.BackColor);
+                }
+                finally
+                {
+                    f.tabAbout.Controls.Remove(tagged);
+                    Settings.Default.Theme_file = Globals.CUSTOM_THEME;
+                }
 
                 Settings.Default.Theme_style = "Dark";
                 App.AnswerDialogs(() => Preferences.savePrefs());

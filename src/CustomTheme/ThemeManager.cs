@@ -278,8 +278,9 @@ namespace CustomTheme
         {
             Clear(); //clear dictionaries for recalls by user.
             // Only Name and Author are read from the Description section, and other keys are
-            // ignored. If either is absent, the property keeps the value from an earlier load.
-            foreach (var p in GetValues(path, "Description")) //get theme Properties from file
+            // ignored. If either is absent, or the file cannot be read, the property keeps the
+            // value from an earlier load.
+            foreach (var p in GetValues(path, "Description") ?? new Dictionary<string, object>()) //get theme Properties from file
             {
                 switch (p.Key)
                 {
@@ -345,9 +346,8 @@ namespace CustomTheme
         private Dictionary<string, object> GetValues(string path, string nodename)
         {
             // Returns an empty dictionary when the section is absent. Returns null when the file
-            // is missing, cannot be parsed, or the section has a repeated key. ApplyCustom treats
-            // null and empty alike. The file is reopened and parsed on every call, once per
-            // section.
+            // is missing or cannot be parsed. ApplyCustom treats null and empty alike. The file
+            // is reopened and parsed on every call, once per section.
             try
             {
                 var Values = new Dictionary<string, object>();
@@ -368,10 +368,9 @@ namespace CustomTheme
                     {
                         // Every child node becomes an entry, keyed by its name with its InnerText
                         // as the value. Comment nodes land under "#comment", and a child with
-                        // nested elements yields their joined text. A repeated name, such as two
-                        // BackColor elements or two comments, makes Add throw, and the catch below
-                        // turns the whole section into null.
-                        Values.Add(node.Name, node.InnerText);
+                        // nested elements yields their joined text. Of a repeated name, such as
+                        // two BackColor elements or two comments, the last one is kept.
+                        Values[node.Name] = node.InnerText;
                     }
                     return Values;
                 }
@@ -663,7 +662,7 @@ namespace CustomTheme
             }
             else if (ctrl is HScrollBar)
                 temp = HScrollBarDictionary;
-            else if (ctrl is Label)
+            else if (ctrl is Label && !(ctrl is LinkLabel))
             {
                 temp = LabelDictionary;
                 var entry = ctrl as Label;
@@ -833,7 +832,7 @@ namespace CustomTheme
                     }
                 }
             }
-            else if (ctrl is Panel&& ctrl.Tag != null && (string)(ctrl.Tag) == "Panel")
+            else if (ctrl is Panel&& ctrl.Tag != null && ctrl.Tag as string == "Panel")
             {
                 temp = PanelDictionary;
                 var entry = ctrl as Panel;

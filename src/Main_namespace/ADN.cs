@@ -128,9 +128,9 @@ namespace Main_namespace
         /// <param name="DateToConvert">DateTime.Now</param>
         public static long GetUnixTimestamp(DateTime DateToConvert)
         {
-            // The copy drops milliseconds and has Kind Unspecified, so 12:00:00.900 counts as
-            // 12:00:00 and no time-zone shift is applied.
-            DateTime dtDate = new DateTime(DateToConvert.Year, DateToConvert.Month, DateToConvert.Day, DateToConvert.Hour, DateToConvert.Minute, DateToConvert.Second);
+            // The copy drops milliseconds, so 12:00:00.900 counts as 12:00:00, and is taken to UTC
+            // (a local or unspecified date is read as local time), as GetDate expects.
+            DateTime dtDate = new DateTime(DateToConvert.Year, DateToConvert.Month, DateToConvert.Day, DateToConvert.Hour, DateToConvert.Minute, DateToConvert.Second, DateToConvert.Kind).ToUniversalTime();
             return Convert.ToInt64((dtDate.Subtract(Globals.mdtIniUnixDate)).TotalSeconds);
         }
         #endregion

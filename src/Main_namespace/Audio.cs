@@ -95,6 +95,8 @@ namespace Main_namespace
         public static double SpanTime;
         private static IWriteable _writer = null;
         private static bool _bRecord = false;
+        // Held while the capture thread writes and while Record closes the writer.
+        private static readonly object _writerLock = new object();
         private static Bitmap _bitmap3D;
         private static int _xpos;
         /// <summary>
@@ -229,7 +231,7 @@ namespace Main_namespace
                     // drain even when nothing is recorded. e.Data is reused as the read buffer.
                     while ((read = _waveSource.Read(e.Data, e.Offset, e.ByteCount)) > 0)
                     {
-                        if (_bRecord && _writer != null) _writer.Write(e.Data, e.Offset, read);
+                        lock (_writerLock) if (_bRecord && _writer != null) _writer.Write(e.Data, e.Offset, read);
                     }
                 };
 
@@ -521,7 +523,7 @@ namespace Main_namespace
             {
                 _bRecord = false;
                 // Disposing the writer closes the WAV file so Save_File can move it.
-                if (_soundIn != null && _writer is IDisposable) ((IDisposable)_writer).Dispose();
+                lock (_writerLock) if (_soundIn != null && _writer is IDisposable) ((IDisposable)_writer).Dispose();
                 Capture(PAUSE);
                 _fMain.btSource.Visible = true;
                 _fMain.btOpen.Visible = true;
@@ -993,8 +995,8 @@ namespace Main_namespace
         {
             if (pic.Image != null)
             {
-                Graphics CanvasGraphics = Graphics.FromImage(pic.Image);
-                CanvasGraphics.Clear(pic.BackColor); // fill background with a color
+                using (Graphics CanvasGraphics = Graphics.FromImage(pic.Image))
+                    CanvasGraphics.Clear(pic.BackColor); // fill background with a color
             }
             pic.Image = null; // clear image
         }
@@ -1019,7 +1021,10 @@ namespace Main_namespace
                 g.CompositingQuality = CompositingQuality.Default;
                 g.SmoothingMode = SmoothingMode.None;
                 g.DrawImage(_bitmap3D, new Rectangle(System.Drawing.Point.Empty, objBitmap.Size));
+                // The copy it replaces is disposed; a sweep bitmap still shown is kept.
+                Image old = _fMain.picViewFFT.Image;
                 _fMain.picViewFFT.Image = objBitmap;
+                if (old != null && old != _bitmap3D && old != _fMain.picFFT3D.Image) old.Dispose();
             }
         }
 
@@ -1081,7 +1086,7 @@ namespace Main_namespace
                 // Point 1 to 10 map to code points 117 to 126 in the marker font.
                 char marker = (char)(_Mpts + 116);
                 gImage.DrawString(marker.ToString(), fMarker, Brushes.LightSteelBlue, LastPosition.X + 5, LastPosition.Y - 8);
-                gImage.DrawString(velocity.ToString("#0.0cm/s"), fSmall, Brushes.Cyan, LastPosition.X, LastPosition.Y + 8);
+                gImage.DrawString(velocity.ToString("#0.0") + Properties.Settings.Default.Unit, fSmall, Brushes.Cyan, LastPosition.X, LastPosition.Y + 8);
 
                 // The first point of a chain has no predecessor, so no connecting lines or
                 // interval are drawn.
@@ -1090,11 +1095,13 @@ namespace Main_namespace
                     tPen = new Pen(Color.LightYellow, 1);
                     gImage.DrawLine(tPen, pt.X, XAxis.Y, pt.X, pt.Y);
                     gImage.DrawLine(tPen, pt.X, LastPosition.Y, LastPosition.X, LastPosition.Y);
+                    tPen.Dispose();
                     szMeasure = time.ToString("t:#0ms\n") + BPM.ToString("(#0 BPM)");
                     gImage.DrawString(szMeasure, fSmall, Brushes.LightYellow, LastPosition.X, LastPosition.Y + 20);
                 }
                 stMeasures += _Mpts.ToString("[#] ") + velocity.ToString("#0.0 ") + szMeasure + " ";
             }
+            fFont.Dispose(); fSmall.Dispose(); fMarker.Dispose();
             _fMain.picViewFFT.Refresh();
         }
 
@@ -1152,8 +1159,9 @@ namespace Main_namespace
                     double ratioX = (double)imgWidth / (double)_fMain.picViewFFT.Width;
                     double ratioY = (double)imgHeight / (double)_fMain.picViewFFT.Height;
                     Graphics gFF = Graphics.FromImage(_fMain.picViewFFT.Image);
-                    gFF.DrawLine(new Pen(Color.Magenta, 2), (int)(lastPoint.X * ratioX), (int)(lastPoint.Y * ratioY), (int)(e.X * ratioX), (int)(e.Y * ratioY));
                     gFF.SmoothingMode = SmoothingMode.AntiAlias;
+                    using (Pen pen = new Pen(Color.Magenta, 2))
+                        gFF.DrawLine(pen, (int)(lastPoint.X * ratioX), (int)(lastPoint.Y * ratioY), (int)(e.X * ratioX), (int)(e.Y * ratioY));
                     gFF.Dispose();
                     _fMain.picViewFFT.Refresh();
                 }

@@ -137,23 +137,24 @@ namespace Main_namespace
                 foreach (var line in lines)
                 {
                     ssplit = line.Split('=');
-                    // A line without '=' is taken whole. This covers section headers and comment
-                    // lines. A value that contains '=' keeps only the text up to its next '='.
-                    value = (ssplit.Length > 1) ? ssplit[1] : ssplit[0];
+                    // A line without '=', and any line of the comment section, is taken whole.
+                    // Elsewhere the value is all the text after the first '='.
+                    value = (ssplit.Length > 1 && id != 3) ? line.Substring(ssplit[0].Length + 1) : line;
                     // In the comment section each '\r' becomes "\r\n" so line breaks survive.
                     // Elsewhere the '\r' is dropped.
                     value = (id==3) ? value.Replace("\r","\r\n") : value.Replace("\r", "");
-                    if (value == "[GENERAL]")
+                    // [COMMENT] comes last, so its lines are never read as headers.
+                    if (id != 3 && value == "[GENERAL]")
                     {
                         id = 1;
                         continue;
                     }
-                    else if (value == "[PARAMS]")
+                    else if (id != 3 && value == "[PARAMS]")
                     {
                         id = 2;
                         continue;
                     }
-                    else if (value == "[COMMENT]")
+                    else if (id != 3 && value == "[COMMENT]")
                     {
                         id=3;
                         continue;
@@ -167,9 +168,9 @@ namespace Main_namespace
                     }
                     else
                     {
-                        // Any other bracketed line is skipped, and id is left unchanged. Lines
-                        // after it are still read as the previous section.
-                        if(value.First()=='[')
+                        // Any other bracketed line outside the comment is skipped, and id is
+                        // left unchanged. Lines after it are still read as the previous section.
+                        if(value.First()=='[' && id != 3)
                         {
                             continue;
                         }
@@ -190,20 +191,23 @@ namespace Main_namespace
                                 case "Epoch":
                                     extraInfo.Epoch = value;
                                     break;
+                                case "Duration":
+                                    extraInfo.Duration = value;
+                                    break;
                                 case "Operator":
                                     extraInfo.Operator = value;
                                     break;
-                            }
-                            break;
-                        case 2:
-                            switch (ssplit[0])
-                            {
                                 case "Width":
                                     extraInfo.Width = value;
                                     break;
                                 case "Height":
                                     extraInfo.Height = value;
                                     break;
+                            }
+                            break;
+                        case 2:
+                            switch (ssplit[0])
+                            {
                                 case "FFTSize":
                                     extraInfo.FFTSize = value;
                                     break;
@@ -261,7 +265,7 @@ namespace Main_namespace
             lines.Add("[GENERAL]");
             lines.Add("Name=" + Settings.Default.Last_patient);
             // This format must stay in step with the TryParseExact in FileInfos.
-            lines.Add("Date=" + Globals.openedFile.dDate.ToString("yyyy-MM-dd HH:mm:ss"));
+            lines.Add("Date=" + Globals.openedFile.dDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture));
             lines.Add("Epoch=" + Globals.openedFile.lEpoch.ToString());
             lines.Add("Duration=" + Globals.openedFile.lDuration.ToString());
             lines.Add("Operator=" + _fMain.lbOperator.Text);

@@ -59,7 +59,8 @@ namespace Main_namespace
 
             //Draw Header
             int iPrintWidth = e.PageBounds.Width;
-            e.Graphics.DrawString(sPatientFullname, new Font("Arial", 20, FontStyle.Bold), Brushes.DarkGray, 90, 15); //patient fullname
+            using (Font fontName = new Font("Arial", 20, FontStyle.Bold))
+                e.Graphics.DrawString(sPatientFullname, fontName, Brushes.DarkGray, 90, 15); //patient fullname
 
             // Right-aligned, with the logo's right edge 90 units from the page edge.
             e.Graphics.DrawImage(_fMain.picPrintLogo.Image, iPrintWidth - 90 - _fMain.picPrintLogo.Image.Width, 20); //logo
@@ -103,7 +104,8 @@ namespace Main_namespace
             fftimage.Dispose();
 
             //chart frame
-            e.Graphics.DrawRectangle(new Pen(Color.LightGray, 2), new Rectangle(90, 245, 949, 300));
+            using (Pen framePen = new Pen(Color.LightGray, 2))
+                e.Graphics.DrawRectangle(framePen, new Rectangle(90, 245, 949, 300));
 
             //Draw Footer
             Add_Bottom_Info(e);

@@ -53,6 +53,7 @@ namespace Spectrum
             var lineLeft = new Pen(_foreColorL, 1);
             var pointsLeft = GetPoints(samplesLeft, 2, width, height).ToArray();
             graphics.DrawLines(lineLeft, pointsLeft);
+            lineLeft.Dispose();
 
             // Drawn second and semi-transparent, so the left channel stays visible beneath.
             var lineRight = new Pen(
@@ -60,6 +61,7 @@ namespace Spectrum
             );
             var pointsRight = GetPoints(samplesRight, 2, width, height).ToArray();
             graphics.DrawLines(lineRight, pointsRight);
+            lineRight.Dispose();
         }
 
         public IEnumerable<Point> GetPoints
