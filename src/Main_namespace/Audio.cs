@@ -353,16 +353,16 @@ namespace Main_namespace
             Open_File(filename);
         }
 
-        public static bool Open_File(string stt)
+        public static bool Open_File(string sFileName)
         {
             // The file must exist and its extension must be in mediaExtensions, compared
             // case-insensitively. Otherwise false is returned and nothing changes.
-            if (File.Exists(stt) && Globals.mediaExtensions.Contains(Path.GetExtension(stt), StringComparer.OrdinalIgnoreCase))
+            if (File.Exists(sFileName) && Globals.mediaExtensions.Contains(Path.GetExtension(sFileName), StringComparer.OrdinalIgnoreCase))
             {
                 // Get File information and conditions
                 _fMain.Cursor = Cursors.WaitCursor;
-                Globals.openedFile = Files.GetFile_Info(stt);
-                Globals.extraFile = Files.GetFile_Extra(stt, false);
+                Globals.openedFile = Files.GetFile_Info(sFileName);
+                Globals.extraFile = Files.GetFile_Extra(sFileName, false);
                 // A conversion failure stops the remaining fields from being applied, while those
                 // before it stay set. The error only goes to the console.
                 try

@@ -57,9 +57,9 @@ namespace Main_namespace
         /// Removes only the ".jpg" next to the given file, never the file itself. Example:
         /// "rec\a.wav" gives "rec\a.jpg". A missing ".jpg" is skipped.
         /// </summary>
-        public static void Delete(string stt)
+        public static void Delete(string sFileName)
         {
-            String sJpg = Path.GetDirectoryName(stt) + "\\" + Path.GetFileNameWithoutExtension(stt);
+            String sJpg = Path.GetDirectoryName(sFileName) + "\\" + Path.GetFileNameWithoutExtension(sFileName);
             sJpg += ".jpg";
             if (File.Exists(sJpg))
             {
@@ -128,12 +128,12 @@ namespace Main_namespace
             extraInfo.ScaleFactor = "";
             extraInfo.UseAverage = "";
             extraInfo.sComment = "";
-            var stt = Path.GetDirectoryName(sFileName) + "\\" + Path.GetFileNameWithoutExtension(sFileName) + ".data";
-            if (File.Exists(stt))
+            var sDataInfo = Path.GetDirectoryName(sFileName) + "\\" + Path.GetFileNameWithoutExtension(sFileName) + ".data";
+            if (File.Exists(sDataInfo))
             {
                 // Lines are split on '\n' only. The '\r' left at the end of each line is handled
                 // below.
-                string[] lines = File.ReadAllText(stt).Split('\n');
+                string[] lines = File.ReadAllText(sDataInfo).Split('\n');
                 foreach (var line in lines)
                 {
                     ssplit = line.Split('=');
@@ -256,10 +256,10 @@ namespace Main_namespace
         } // GetFile_Extra()
 
         /// <summary>
-        /// Overwrites the ".data" file next to stt. Values come from the current settings and form,
+        /// Overwrites the ".data" file next to sFileName. Values come from the current settings and form,
         /// not from the file's earlier contents.
         /// </summary>
-        public static void Save_FileExtra(string stt)
+        public static void Save_FileExtra(string sFileName)
         {
             var lines = new List<string>();
             lines.Add("[GENERAL]");
@@ -290,7 +290,7 @@ namespace Main_namespace
             lines.Add(Globals.extraFile.sComment);
             // Joined with "\n" to match the split in GetFile_Extra. The comment keeps its own
             // "\r\n" breaks.
-            File.WriteAllText(Path.GetDirectoryName(stt) + "\\" + Path.GetFileNameWithoutExtension(stt) + ".data", string.Join("\n", lines));
+            File.WriteAllText(Path.GetDirectoryName(sFileName) + "\\" + Path.GetFileNameWithoutExtension(sFileName) + ".data", string.Join("\n", lines));
         } // Save_FileExtra()
 
         /// <summary>
