@@ -88,7 +88,7 @@ namespace Main_namespace
         private static IWaveSource _waveSource;
         private static string _WaveFilename;
         private static DateTime _recStart;
-        public static int _capture = 0;
+        public static int _capture = STOP;
         private static TimeSpan _position;
         private static TimeSpan _length;
         private static DateTime _timeSpan;
@@ -306,9 +306,8 @@ namespace Main_namespace
                 return;
             }
             ADN.Read_Params(false);
-            // Mode 1 is AUDIO_INPUT, which sends Capture down the capture path instead of
-            // playback.
-            Patients.Selected.intMode = 1;
+            // AUDIO_INPUT sends Capture down the capture path instead of playback.
+            Patients.Selected.intMode = AUDIO_INPUT;
 
             // Force selection of ADN file
             Globals.openedFile.sFile = Patients.Selected.sPatientPath + "\\" + RECNAME;
@@ -392,8 +391,7 @@ namespace Main_namespace
                 _fMain.toolStripStatusMode.Text = Globals.openedFile.sFilename;
                 _fMain.lbOperator.Text = Globals.extraFile.Operator;
                 stMeasures = "";  // blank measure string
-                // Mode 0 is AUDIO_FILE.
-                Patients.Selected.intMode = 0;
+                Patients.Selected.intMode = AUDIO_FILE;
                 _fMain.btSave.Text = Globals.LgRM.GetString("FrmMain_Mn_12");
                 _fMain.btSave.Visible = true;
                 _fMain.cbRepeat.Visible = true;

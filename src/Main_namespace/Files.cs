@@ -38,7 +38,7 @@ namespace Main_namespace
 
         public static void Close_File()
         {
-            Audio.Capture(0);
+            Audio.Capture(Audio.STOP);
             // Clear data store
             Globals.openedFile.sFile = null;
             Globals.openedFile.sFilename = "";
@@ -88,9 +88,9 @@ namespace Main_namespace
                 fileInfo.sFilename = fi.Name;
                 fileInfo.sPath = fi.DirectoryName + "\\";
                 fileInfo.lEpoch = ADN.GetUnixTimestamp(fi.LastWriteTime);
-                // One unit per 512 bytes, with integer division: 1,024,000 bytes gives 2000 and
-                // 1000 bytes gives 1.
-                fileInfo.lDuration = fi.Length / 512;
+                // One unit per SAMPLING_FREQUENCY (512) bytes, with integer division: 1,024,000
+                // bytes gives 2000 and 1000 bytes gives 1.
+                fileInfo.lDuration = fi.Length / Globals.SAMPLING_FREQUENCY;
                 fileInfo.dDate = fi.LastWriteTime;
             }
             // This always replaces the date set above with one built from the epoch. For an empty
