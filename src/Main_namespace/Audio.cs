@@ -136,17 +136,11 @@ namespace Main_namespace
                         _fMain.cmbAudioInput.Items.Add(device);
                     }
                 }
+                using (var mmDeviceCollection = mmDeviceEnumerator.EnumAudioEndpoints(DataFlow.Render, DeviceState.Active))
                 {
-                    var mmDeviceCollection = mmDeviceEnumerator.EnumAudioEndpoints(DataFlow.Render, DeviceState.Active);
+                    foreach (var device in mmDeviceCollection)
                     {
-                        try
-                        {
-                            foreach (var device in mmDeviceCollection)
-                            {
-                                _fMain.cmbAudioOutput.Items.Add(device);
-                            }
-                        }
-                        finally { if (mmDeviceCollection != null) ((IDisposable)mmDeviceCollection).Dispose(); }
+                        _fMain.cmbAudioOutput.Items.Add(device);
                     }
                 }
             }
@@ -624,8 +618,8 @@ namespace Main_namespace
             _fMain.pgTools.Refresh();
             _fMain.lbDBmax.Text = Properties.Settings.Default.MaximumLevel + " dB";
             _fMain.lbDBmin.Text = Properties.Settings.Default.MinimumLevel + " dB";
-            _fMain.lbFFTmax.Text = Convert.ToInt32(Properties.Settings.Default.MaximumFrequency).ToString("# ###") + " Hz";
-            _fMain.lbFFTmin.Text = Convert.ToInt32(Properties.Settings.Default.MinimumFrequency).ToString("# ###") + " Hz";
+            _fMain.lbFFTmax.Text = Properties.Settings.Default.MaximumFrequency.ToString("# ###") + " Hz";
+            _fMain.lbFFTmin.Text = Properties.Settings.Default.MinimumFrequency.ToString("# ###") + " Hz";
             // The scope span in ms uses integer division. 480 px at 48000 Hz gives 20 ms.
             if (_sampleSource != null) { _fMain.lbScopeMax.Text = _fMain.picScope.Width * 2 * 1000 / _sampleSource.WaveFormat.SampleRate + " ms"; }
         }
@@ -888,10 +882,9 @@ namespace Main_namespace
             double rc = 0;
             foreach(double a in table)
             {
-                double val = (double) a;
-                if (val > 0)
+                if (a > 0)
                 {
-                    rc += val;
+                    rc += a;
                     ctr++;
                 }
             }
@@ -956,7 +949,7 @@ namespace Main_namespace
                         {
                             // Rewinds before replaying, so a repeat starts from the beginning.
                             // Without repeat, STOP ends the loop via _capture.
-                            _waveSource.Position = Convert.ToInt64(0);
+                            _waveSource.Position = 0;
                             if (_fMain.cbRepeat.Checked)
                             { _soundOut.Play(); }
                             else { Audio.Capture(STOP); }
@@ -1107,9 +1100,8 @@ namespace Main_namespace
         {
             if (_fMain.picViewFFT.Image != null && e.Delta !=0)
             {
-                Point pZoom = e.Location;
                 // The current zoom is passed as the base, so wheel steps accumulate.
-                applyZoom(pZoom.X, e.Location.Y, e.Delta, _ZoomY);
+                applyZoom(e.X, e.Y, e.Delta, _ZoomY);
             }
         }
 
@@ -1136,7 +1128,6 @@ namespace Main_namespace
             _fMain.picViewFFT.Left = (int)(_fMain.picViewFFT.Width * ratioX * -1) + rX;
             // The image's bottom edge stays aligned with the panel's bottom.
             _fMain.picViewFFT.Top = _fMain.panelViewFFT.Height - _fMain.picViewFFT.Height;
-            _fMain.picViewFFT.Top = _fMain.panelViewFFT.Height - _fMain.picViewFFT.Height;
             // Left is clamped to [panel width - image width, 0] so no gap shows at either side.
             _fMain.picViewFFT.Left = Math.Min(_fMain.picViewFFT.Left, 0);
             _fMain.picViewFFT.Left = Math.Max(_fMain.picViewFFT.Left, _fMain.panelViewFFT.Width - _fMain.picViewFFT.Width);
@@ -1154,8 +1145,8 @@ namespace Main_namespace
                 if (lastPoint != Point.Empty)
                 {
                     // Maps control pixels onto the fixed 600×300 image made by PostProcessing.
-                    double ratioX = (double)imgWidth / (double)_fMain.picViewFFT.Width;
-                    double ratioY = (double)imgHeight / (double)_fMain.picViewFFT.Height;
+                    double ratioX = (double)imgWidth / _fMain.picViewFFT.Width;
+                    double ratioY = (double)imgHeight / _fMain.picViewFFT.Height;
                     Graphics gFF = Graphics.FromImage(_fMain.picViewFFT.Image);
                     gFF.SmoothingMode = SmoothingMode.AntiAlias;
                     using (Pen pen = new Pen(Color.Magenta, 2))

@@ -57,7 +57,7 @@ namespace Spectrum
 
             // Drawn second and semi-transparent, so the left channel stays visible beneath.
             var lineRight = new Pen(
-                Color.FromArgb(150, _foreColorR), (float)0.5
+                Color.FromArgb(150, _foreColorR), 0.5f
             );
             var pointsRight = GetPoints(samplesRight, 2, width, height).ToArray();
             graphics.DrawLines(lineRight, pointsRight);
