@@ -153,16 +153,14 @@ namespace CustomTheme
         {
             foreach (Control control in controls)
             {
-                var control1 = control;
-
                 //add controls applied by theme file as we find then while looking through main control collection.
-                if (control != null && ThemeFile != null) ApplyTheme(control1);
+                if (control != null && ThemeFile != null) ApplyTheme(control);
 
                 //Tab control has controls in seperate list, not in collection
                 if (control is TabControl) //if main control is tabcontrol. go into tabpages and find controls there.
                 {
                     // A TabControl's Controls holds only TabPages, which the cast below relies on.
-                    foreach (Control tcontrol in control1.Controls)
+                    foreach (Control tcontrol in control.Controls)
                     {
                         var page = (TabPage) tcontrol;
                         ApplyTheme(page);
@@ -308,7 +306,7 @@ namespace CustomTheme
             FormDictionary = GetValues(path, "Form");
             GroupBoxDictionary = GetValues(path, "GroupBox");
             HScrollBarDictionary = GetValues(path, "HScrollBar");
-            LabelDictionary = GetValues(path, "Label ");
+            LabelDictionary = GetValues(path, "Label");
             LinkLabelDictionary = GetValues(path, "LinkLabel");
             ListBoxDictionary = GetValues(path, "ListBox");
             ListViewDictionary = GetValues(path, "ListView");
@@ -316,14 +314,14 @@ namespace CustomTheme
             MenuStripDictionary = GetValues(path, "MenuStrip");
             MonthCalendarDictionary = GetValues(path, "MonthCalendar");
             NumericUpDownDictionary = GetValues(path, "NumericUpDown");
-            PanelDictionary = GetValues(path, "Panel ");
-            PictureBoxDictionary = GetValues(path, "PictureBox ");
-            ProgressBarDictionary = GetValues(path, "ProgressBar ");
-            PropertyGridDictionary = GetValues(path, "PropertyGrid ");
+            PanelDictionary = GetValues(path, "Panel");
+            PictureBoxDictionary = GetValues(path, "PictureBox");
+            ProgressBarDictionary = GetValues(path, "ProgressBar");
+            PropertyGridDictionary = GetValues(path, "PropertyGrid");
             RadioButtonDictionary = GetValues(path, "RadioButton");
             RichTextBoxDictionary = GetValues(path, "RichTextBox");
-            SplitContainerDictionary = GetValues(path, "SplitContainer ");
-            StatusStripDictionary = GetValues(path, "StatusStrip ");
+            SplitContainerDictionary = GetValues(path, "SplitContainer");
+            StatusStripDictionary = GetValues(path, "StatusStrip");
             TabControlDictionary = GetValues(path, "TabControl");
             TableLayoutPanelDictionary = GetValues(path, "TableLayoutPanel");
             TabPageDictionary = GetValues(path, "TabPage");
@@ -416,7 +414,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             // Keys match case-sensitively against element names, so <bordercolor>
                             // is ignored. Keys not listed here, including ForeColor and BackColor,
@@ -455,7 +453,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -476,7 +474,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -514,7 +512,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -539,7 +537,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -569,7 +567,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -606,7 +604,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -627,7 +625,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -648,7 +646,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -671,7 +669,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -695,7 +693,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -728,7 +726,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -749,7 +747,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -770,7 +768,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -793,7 +791,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -820,7 +818,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -841,7 +839,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -862,7 +860,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -890,7 +888,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -965,7 +963,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -1007,7 +1005,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -1028,7 +1026,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -1053,7 +1051,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -1074,7 +1072,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -1099,7 +1097,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -1126,7 +1124,7 @@ namespace CustomTheme
                 {
                     foreach (var item in temp)
                     {
-                        if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                        if (item.Key != null)
                         {
                             switch (item.Key)
                             {
@@ -1152,7 +1150,7 @@ namespace CustomTheme
             {
                 foreach (var item in temp)
                 {
-                    if (!string.Equals(item.Key, null, StringComparison.Ordinal) && item.Key != null)
+                    if (item.Key != null)
                     {
                         switch (item.Key)
                         {
