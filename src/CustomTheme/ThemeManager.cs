@@ -169,9 +169,9 @@ namespace CustomTheme
 
                             // Reaches one level deeper than the call above: controls inside a
                             // panel or group box placed directly on the page.
-                            foreach (Control control11 in page.Controls)
+                            foreach (Control pageControl in page.Controls)
                             {
-                                UpdateControls(control11.Controls);
+                                UpdateControls(pageControl.Controls);
 
                             }                  
 

@@ -69,7 +69,7 @@ namespace Main_namespace
         public static double[] _avgSYSspeed = new double[10];
         public static double[] _avgDIAspeed = new double[10];
         private static int _avgIDX=0;
-        private static byte _newBPM;
+        private static byte _beatState;
         private static DateTime _newPeak;
         private static DateTime _prevPeak;
         private static double _detectionMax;
@@ -241,7 +241,7 @@ namespace Main_namespace
             _timeSpan = DateTime.Now;
             _prevPeak = DateTime.Now;
             _newPeak = DateTime.Now;
-            _newBPM = 0;
+            _beatState = 0;
 
             // Clear graphics
             clearPicture(_fMain.picScope);
@@ -652,7 +652,7 @@ namespace Main_namespace
                         // and shows the missing-recording warning.
                         File.Move(fileTemp, Globals.sDestFilename);
 
-                        // Write CSV file
+                        // Write the .data file
                         Files.Save_FileExtra(Globals.sDestFilename);
                         Globals.openedFile.bIsDirty = false;
                         _fMain.Cursor = Cursors.Default;
@@ -765,13 +765,13 @@ namespace Main_namespace
             if (_Print3DSpectrum.Detection < _detectionMin)
                 _detectionMin = _Print3DSpectrum.Detection;
                 // Initial Peak detection
-            if (_newBPM == 0)
+            if (_beatState == 0)
             {
                 // A peak is a rising sample whose previous value is above the tracked span's midpoint.
                 if (_Print3DSpectrum.Detection > _detectionPrev && _detectionPrev > _detectionMin + (_detectionMax - _detectionMin) / 2.0)
                 {
                     _newPeak = DateTime.Now;
-                    _newBPM = 1;
+                    _beatState = 1;
                     TimeSpan deltaTime = _newPeak.Subtract(_prevPeak);
                     _peakDuration = deltaTime.TotalMilliseconds;
                     // A peak closer than REFRACTORY to the last accepted one still enters state 1,
@@ -796,7 +796,7 @@ namespace Main_namespace
                 }
             }
             // Secondary Systolic peak
-            if (_newBPM == 1 && _peakDuration > 0)
+            if (_beatState == 1 && _peakDuration > 0)
             {
                 DateTime now = DateTime.Now;
                 TimeSpan deltaTime = now.Subtract(_newPeak);
@@ -805,7 +805,7 @@ namespace Main_namespace
                 if ((int)deltaTime.TotalMilliseconds > 20.0 + 24000.0 / _peakDuration)
                 {
                     _sysSpeed = (maxVelocity - minVelocity) * _Print3DSpectrum.PeakFrequency + minVelocity;
-                    _newBPM = 2;
+                    _beatState = 2;
                     if ((Properties.Settings.Default.Debug_Level & 0x0001) == 0x0001)
                     {
                         _fMain.chartEnvelope.Series[2].Points.AddXY(_xpos, Properties.Settings.Default.SpeedThreshold / 100.0);
@@ -814,7 +814,7 @@ namespace Main_namespace
                 }
             }
             // Tertiary detection -> Diastolic peak
-            if (_newBPM == 2 && _peakDuration > 0)
+            if (_beatState == 2 && _peakDuration > 0)
             {
                 DateTime now = DateTime.Now;
                 TimeSpan deltaTime = now.Subtract(_newPeak);
@@ -824,7 +824,7 @@ namespace Main_namespace
                 if ((int)deltaTime.TotalMilliseconds > 200.0 + 60000.0/_peakDuration)
                 {
                     _diaSpeed = (maxVelocity - minVelocity) * _Print3DSpectrum.PeakFrequency + minVelocity;
-                    _newBPM = 3;
+                    _beatState = 3;
                     if ((Properties.Settings.Default.Debug_Level & 0x0001) == 0x0001)
                     {
                         _fMain.chartEnvelope.Series[2].Points.AddXY(_xpos, Properties.Settings.Default.SpeedThreshold / 100.0);
@@ -833,13 +833,13 @@ namespace Main_namespace
                 }
             }
             // Clear value
-            if (_newBPM != 0)
+            if (_beatState != 0)
             {
                 DateTime now = DateTime.Now;
                 TimeSpan deltaTime = now.Subtract(_newPeak);
                 if ((int)deltaTime.TotalMilliseconds > REFRACTORY)
                 {
-                    _newBPM = 0;
+                    _beatState = 0;
                     // A beat cycle runs in states 0 (waiting), 1 (peak), 2 (systolic taken) and 3
                     // (diastolic taken). It returns to 0 REFRACTORY ms after the peak, and the
                     // detection range then restarts from the current value.
@@ -1021,7 +1021,7 @@ namespace Main_namespace
 
         public static void Measure(MouseEventArgs e)
         {
-            double time, delta1, velocity;
+            double time, deltaX, velocity;
             String szMeasure="";
             Pen tPen;
             Point XAxis, LastPosition = Point.Empty, pt;
@@ -1066,13 +1066,13 @@ namespace Main_namespace
                 gImage.DrawString("Î", fMarker, Brushes.Red, LastPosition.X - iCellWidth - 3, LastPosition.Y - iCellWidth);
                 pt = lastPoint;
                 lastPoint = LastPosition;
-                delta1 = Math.Abs(pt.X - LastPosition.X);
+                deltaX = Math.Abs(pt.X - LastPosition.X);
                 // Height above the bottom edge maps linearly onto the speed range. Y 75 on a
                 // 300-high image gives 0.75 of the span, plus the minimum.
                 velocity = (XAxis.Y - LastPosition.Y) * (_maxSpeed - _minSpeed) / _fMain.picViewFFT.Image.Height + _minSpeed;
                 // A 60 px gap with a 4 s sweep on a 600 px image gives 400 ms, which is 150 BPM. A
                 // zero gap leaves BPM as NaN.
-                time = delta1 * SpanTime * 1000.0 / _fMain.picViewFFT.Image.Width;  // Time interval in ms
+                time = deltaX * SpanTime * 1000.0 / _fMain.picViewFFT.Image.Width;  // Time interval in ms
                 double BPM = (time > 0) ? 60000.0 / time : double.NaN;
                 // Point 1 to 10 map to code points 117 to 126 in the marker font.
                 char marker = (char)(_Mpts + 116);

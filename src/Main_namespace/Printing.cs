@@ -138,8 +138,8 @@ namespace Main_namespace
             // next line = current line + 20
             int iYlinedate = iYhorizonline + 20;
             int iYlinefullname = iYlinedate + 20;
-            int iYlinebirhday = iYlinefullname + 20;
-            int iYlinephysician = iYlinebirhday + 20;
+            int iYlinebirthday = iYlinefullname + 20;
+            int iYlinephysician = iYlinebirthday + 20;
             int iYlineestimated = iYlinephysician + 20;
             int iYlinepw = iYlineestimated + 20;
             int iYlinefft = iYlinepw + 20;
@@ -157,8 +157,8 @@ namespace Main_namespace
             e.Graphics.DrawString(Globals.LgRM.GetString("FrmPatient_34") + " :", drawFont, Brushes.Gray, iXinput, iYlinefullname);
             e.Graphics.DrawString(Patients.Selected.sPatientName + " " + Patients.Selected.sPatientFirstname, drawFont, Brushes.Gray, iXres, iYlinefullname);
             //patient birthday
-            e.Graphics.DrawString(Globals.LgRM.GetString("FrmPatient_17") + " :", drawFont, Brushes.Gray, iXinput, iYlinebirhday);
-            e.Graphics.DrawString(Patients.Selected.tPatientBirth.ToString("dd-MM-yyyy"), drawFont, Brushes.Gray, iXres, iYlinebirhday);
+            e.Graphics.DrawString(Globals.LgRM.GetString("FrmPatient_17") + " :", drawFont, Brushes.Gray, iXinput, iYlinebirthday);
+            e.Graphics.DrawString(Patients.Selected.tPatientBirth.ToString("dd-MM-yyyy"), drawFont, Brushes.Gray, iXres, iYlinebirthday);
             //patient physician
             e.Graphics.DrawString(Globals.LgRM.GetString("FrmPatient_24") + " :", drawFont, Brushes.Gray, iXinput, iYlinephysician);
             e.Graphics.DrawString(Patients.Selected.sPatientPhysician, drawFont, Brushes.Gray, iXres, iYlinephysician);
@@ -177,10 +177,10 @@ namespace Main_namespace
             e.Graphics.DrawString("PW: " + Settings.Default.Probe + Settings.Default.Angle.ToString(" / ##0°"), drawFont, Brushes.Gray, iXunit, iYlinefullname);
 
             //FFT
-            e.Graphics.DrawString(Globals.LgRM.GetString("Print_06"), drawFont, Brushes.Gray, iXthres, iYlinebirhday);
+            e.Graphics.DrawString(Globals.LgRM.GetString("Print_06"), drawFont, Brushes.Gray, iXthres, iYlinebirthday);
             // The space in "## ##0" is a literal, so 12000 prints as "12 000".
             e.Graphics.DrawString("FFT: " + Settings.Default.FFTsize + " pts | " + Settings.Default.MinimumFrequency.ToString("###0 - ")
-                                + Settings.Default.MaximumFrequency.ToString("## ##0 Hz | ") + Settings.Default.MaximumLevel.ToString(" ###0 / ") + Settings.Default.MinimumLevel.ToString("###0 dB"), drawFont, Brushes.Gray, iXunit, iYlinebirhday);
+                                + Settings.Default.MaximumFrequency.ToString("## ##0 Hz | ") + Settings.Default.MaximumLevel.ToString(" ###0 / ") + Settings.Default.MinimumLevel.ToString("###0 dB"), drawFont, Brushes.Gray, iXunit, iYlinebirthday);
 
             // Processing
             e.Graphics.DrawString(Globals.LgRM.GetString("Print_07"), drawFont, Brushes.Gray, iXthres, iYlinephysician);

@@ -17,12 +17,12 @@ namespace Spectrum
         private readonly object _lockObj = new object();
 
         public SpectrumDisplay
-            (PictureBox obj, Color lCol, Color rCol, Color bCol)
+            (PictureBox pictureBox, Color lCol, Color rCol, Color bCol)
         {
             _foreColorL = lCol;
             _foreColorR = rCol;
             _backColor = bCol;
-            obj.BackColor = _backColor;
+            pictureBox.BackColor = _backColor;
         }
 
         public void AddSamples(float left, float right)
@@ -92,21 +92,21 @@ namespace Spectrum
             (List<float> inputSamples, int numberOfSamplesRequested)
         {
             // consume all samples we were given
-            float[] inputSamples2;
+            float[] samples;
             lock (_lockObj)
             {
-                inputSamples2 = inputSamples.ToArray();
+                samples = inputSamples.ToArray();
                 // Copy and clear under the same lock AddSamples uses, so a sample added between
                 // them is neither lost nor drawn twice.
                 inputSamples.Clear();
             }
 
             // group samples into segments and find their peak values
-            int samplesPerGroup = inputSamples2.Length / numberOfSamplesRequested;
+            int samplesPerGroup = samples.Length / numberOfSamplesRequested;
             int group = 0;
             float groupMaxValue = 0;
 
-            for (int i = 0; i < inputSamples2.Length; i++)
+            for (int i = 0; i < samples.Length; i++)
             {
                 // With 10 samples and 5 requested (2 per group) this yields peaks of {0}, {1,2},
                 // {3,4}, {5,6} and {7,8}; the peak still running after the last boundary is not
@@ -120,9 +120,9 @@ namespace Spectrum
 
                 // Keeps the sign of the largest-magnitude sample, so negative peaks plot below the
                 // centre line.
-                if (Math.Abs(groupMaxValue) < Math.Abs(inputSamples2[i]))
+                if (Math.Abs(groupMaxValue) < Math.Abs(samples[i]))
                 {
-                    groupMaxValue = inputSamples2[i];
+                    groupMaxValue = samples[i];
                 }
             }
         }
