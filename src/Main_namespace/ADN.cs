@@ -42,7 +42,7 @@ namespace Main_namespace
                 Globals.AssemblyData.Description = assemblyDescription.Description;
 
             // Get the assembly version
-            Globals.AssemblyData.Version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
+            Globals.AssemblyData.Version = assemblyInfo.GetName().Version.ToString();
 
         }
 

@@ -64,7 +64,6 @@ namespace Main_namespace
     /// </summary>
     public class FilteredFileNameEditor : UITypeEditor
     {
-        OpenFileDialog ofd = new OpenFileDialog();
         public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
         {
             return UITypeEditorEditStyle.Modal;

@@ -11,7 +11,6 @@ namespace Main_namespace
     public static class Tools
     {
         private static frmMain _fMain = Globals.frmMain;
-        private static PropertyGrid toolProp = new PropertyGrid();
         /// <summary>
         /// Needs Globals.LgRM, so the language must be initialized before this runs.
         /// </summary>

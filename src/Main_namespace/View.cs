@@ -60,7 +60,7 @@ namespace Main_namespace
             }
             // IndexOf gives -1 when XPointCount is not in _Zfactor, and the trackbar must then
             // accept -1.
-            _fMain.tbZoom.Value = Array.IndexOf(Audio._Zfactor, Convert.ToInt32(Audio.XPointCount));
+            _fMain.tbZoom.Value = Array.IndexOf(Audio._Zfactor, Audio.XPointCount);
             _fMain.cbRepeat.Checked = Settings.Default.Repeat;
             // Initializze envelope
             // Setup chart
