@@ -256,8 +256,8 @@ namespace Main_namespace
         } // GetFile_Extra()
 
         /// <summary>
-        /// Overwrites the ".data" file next to sFileName. Values come from the current settings and form,
-        /// not from the file's earlier contents.
+        /// Overwrites the ".data" file next to sFileName. Values come from the current settings and
+        /// form, not from the file's earlier contents.
         /// </summary>
         public static void Save_FileExtra(string sFileName)
         {
