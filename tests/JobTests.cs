@@ -273,8 +273,14 @@ namespace Tests
             App.Run(() =>
             {
                 frmMain f = App.Main;
+                // The chosen patient, not the last in the tree, stays chosen when saving rebuilds it.
+                App.PatientWithRecording("Aaron");
+                f.butPatients.PerformClick();
+                f.tvPatients.SelectedNode = f.tvPatients.Nodes.Cast<TreeNode>().Single(n => n.Text == "Aaron Test");
                 Settings.Default.Operator = "Dr Saved";
                 Assert.Single(App.AnswerDialogs(() => Preferences.savePrefs()));
+                Assert.Equal("Aaron Test", Settings.Default.Last_patient);
+                Assert.Equal("Aaron", f.txtName.Text);
                 Settings.Default.Operator = "Dr Unsaved";
                 f.butPreferences.PerformClick();
                 f.btPrefReload.PerformClick();

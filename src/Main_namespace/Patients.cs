@@ -42,6 +42,9 @@ namespace Main_namespace
         private const int IMG_ANALYZED = 2;
 
         private static readonly frmMain _fMain = Globals.frmMain;
+        // Set while Update_Patient_Tree rebuilds the tree: the selections that clearing it raises
+        // choose no patient.
+        private static bool _bRebuilding;
 
         public static void Init()
         {
@@ -67,6 +70,7 @@ namespace Main_namespace
         {
             if (!Directory.Exists(Settings.Default.User_path))
                 Directory.CreateDirectory(Settings.Default.User_path);
+            _bRebuilding = true;
             _fMain.tvPatients.BeginUpdate();
             _fMain.tvPatients.Nodes.Clear();
             foreach (string sFolder in Directory.GetDirectories(Settings.Default.User_path).OrderBy(f => f))
@@ -82,6 +86,7 @@ namespace Main_namespace
                 }
             }
             _fMain.tvPatients.EndUpdate();
+            _bRebuilding = false;
         }
 
         /// <summary>
@@ -90,6 +95,7 @@ namespace Main_namespace
         /// </summary>
         public static void Select_Node(TreeNode node)
         {
+            if (_bRebuilding) return;
             if (node.Parent == null)
             {
                 Load_Patient((string)node.Tag);
