@@ -114,8 +114,9 @@ namespace Tests
                     Assert.InRange(cyanWidth((Bitmap)f.picViewFFT.Image, f.picViewFFT.Image.Height / 4 + 8), cyanWidth(label, 0) - 1, cyanWidth(label, 0) + 1);
                 }
 
-                // A pulse of 72 beats a minute reads about 72 BPM.
-                App.WriteTone(file, 1500, 6, 0.5, 44100, 72);
+                // A quiet pulse of 72 beats a minute, played after the louder tone, reads about 72
+                // BPM.
+                App.WriteTone(file, 1500, 6, 0.005, 44100, 72);
                 Files.Open_File(file);
                 Audio.Capture(Audio.TOGGLE);
                 string shown = f.chartEnvelope.Annotations["TEXT"].Text;

@@ -242,6 +242,7 @@ namespace Main_namespace
             _prevPeak = DateTime.Now;
             _newPeak = DateTime.Now;
             _beatState = 0;
+            _detectionMax = _detectionMin = _detectionPrev = 0;
 
             // Clear graphics
             clearPicture(_fMain.picScope);
