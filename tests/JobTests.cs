@@ -88,14 +88,26 @@ namespace Tests
                 Func<int, float> rowBrightness = y => Enumerable.Range(0, 100).Sum(x => image.GetPixel(x, y).GetBrightness());
                 Assert.True(Enumerable.Range(toneRow - 3, 7).Max(rowBrightness) > 10 * rowBrightness(image.Height / 4) + 1);
 
-                Audio.Measure(new MouseEventArgs(MouseButtons.Left, 1, 100, toneRow * f.picViewFFT.Height / image.Height, 0));
+                MouseEventArgs toneClick = new MouseEventArgs(MouseButtons.Left, 1, 100, toneRow * f.picViewFFT.Height / image.Height, 0);
+                Audio.Measure(toneClick);
                 Assert.StartsWith("[1] ", Audio.stMeasures);
+                double speed = double.Parse(Audio.stMeasures.Split(' ')[1]);
 
-                // The measured speed is labelled in the chosen unit: its cyan text is as wide as
-                // the speed followed by "m/s".
+                // The unit saved in Preferences applies at once: the same point reads a hundredth
+                // in m/s, and the measured speed's cyan text is as wide as it followed by "m/s".
                 Settings.Default.Unit = "m/s";
-                try { Audio.Measure(new MouseEventArgs(MouseButtons.Left, 1, 100, f.picViewFFT.Height / 4, 0)); }
-                finally { Settings.Default.Unit = "cm/s"; }
+                try
+                {
+                    App.AnswerDialogs(() => Preferences.savePrefs());
+                    Audio.Measure(toneClick);
+                    Assert.InRange(double.Parse(Audio.stMeasures.Split(' ')[1]), speed / 100 - 0.06, speed / 100 + 0.06);
+                    Audio.Measure(new MouseEventArgs(MouseButtons.Left, 1, 100, f.picViewFFT.Height / 4, 0));
+                }
+                finally
+                {
+                    Settings.Default.Unit = "cm/s";
+                    App.AnswerDialogs(() => Preferences.savePrefs());
+                }
                 Func<Bitmap, int, int> cyanWidth = (bitmap, top) =>
                 {
                     int[] cyan = Enumerable.Range(0, bitmap.Width).Where(x => Enumerable.Range(top, 12).Any(y =>

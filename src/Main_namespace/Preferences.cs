@@ -43,6 +43,7 @@ namespace Main_namespace
         public static void savePrefs()
         {
             ADN.Write_Params();
+            Audio.setDisplay();
             // Enum.Parse is case-sensitive and throws ArgumentException if the saved style is not
             // a Theme name.
             frmMain.themeManager.ThemeStyle = (Theme) Enum.Parse(typeof(Theme), Settings.Default.Theme_style);
